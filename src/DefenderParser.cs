@@ -5,6 +5,93 @@ using System.Text;
 
 namespace Microsoft.Diagnostics.Tracing.Parsers.MicrosoftAntimalwareEngine
 {
+    /// <summary>
+    /// Creates the behavior-monitoring readers and registers them with the source. Each event
+    /// subscribes its handler to one event ID; the IDs are numbered 1 to 14 in reader order.
+    /// </summary>
+    public sealed class DefenderParser
+    {
+        public DefenderParser(TraceEventSource source)
+        {
+            this.source = source;
+        }
+
+        public event Action<BehaviorMonitoringBmDriverLoadArgsTraceData> BehaviorMonitoringBmDriverLoad
+        {
+            add { source.Register(new BehaviorMonitoringBmDriverLoadArgsTraceData(value, 1, 1, "BehaviorMonitoring", Guid.Empty, 1, "BmDriverLoad", BehaviorMonitoringBmDriverLoadArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmDriverLoadArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmDriverLoadArgsTraceData.GetProviderGuid(), 1, value); }
+        }
+        public event Action<BehaviorMonitoringBmEtwArgsTraceData> BehaviorMonitoringBmEtw
+        {
+            add { source.Register(new BehaviorMonitoringBmEtwArgsTraceData(value, 2, 1, "BehaviorMonitoring", Guid.Empty, 2, "BmEtw", BehaviorMonitoringBmEtwArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmEtwArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmEtwArgsTraceData.GetProviderGuid(), 2, value); }
+        }
+        public event Action<BehaviorMonitoringBmFileCreateArgsTraceData> BehaviorMonitoringBmFileCreate
+        {
+            add { source.Register(new BehaviorMonitoringBmFileCreateArgsTraceData(value, 3, 1, "BehaviorMonitoring", Guid.Empty, 3, "BmFileCreate", BehaviorMonitoringBmFileCreateArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmFileCreateArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmFileCreateArgsTraceData.GetProviderGuid(), 3, value); }
+        }
+        public event Action<BehaviorMonitoringBmFileHardLinkArgsTraceData> BehaviorMonitoringBmFileHardLink
+        {
+            add { source.Register(new BehaviorMonitoringBmFileHardLinkArgsTraceData(value, 4, 1, "BehaviorMonitoring", Guid.Empty, 4, "BmFileHardLink", BehaviorMonitoringBmFileHardLinkArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmFileHardLinkArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmFileHardLinkArgsTraceData.GetProviderGuid(), 4, value); }
+        }
+        public event Action<BehaviorMonitoringBmFileRenameArgsTraceData> BehaviorMonitoringBmFileRename
+        {
+            add { source.Register(new BehaviorMonitoringBmFileRenameArgsTraceData(value, 5, 1, "BehaviorMonitoring", Guid.Empty, 5, "BmFileRename", BehaviorMonitoringBmFileRenameArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmFileRenameArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmFileRenameArgsTraceData.GetProviderGuid(), 5, value); }
+        }
+        public event Action<BehaviorMonitoringBmFolderCreateArgsTraceData> BehaviorMonitoringBmFolderCreate
+        {
+            add { source.Register(new BehaviorMonitoringBmFolderCreateArgsTraceData(value, 6, 1, "BehaviorMonitoring", Guid.Empty, 6, "BmFolderCreate", BehaviorMonitoringBmFolderCreateArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmFolderCreateArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmFolderCreateArgsTraceData.GetProviderGuid(), 6, value); }
+        }
+        public event Action<BehaviorMonitoringBmNetworkConnectArgsTraceData> BehaviorMonitoringBmNetworkConnect
+        {
+            add { source.Register(new BehaviorMonitoringBmNetworkConnectArgsTraceData(value, 7, 1, "BehaviorMonitoring", Guid.Empty, 7, "BmNetworkConnect", BehaviorMonitoringBmNetworkConnectArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmNetworkConnectArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmNetworkConnectArgsTraceData.GetProviderGuid(), 7, value); }
+        }
+        public event Action<BehaviorMonitoringBmNetworkDetectionArgsTraceData> BehaviorMonitoringBmNetworkDetection
+        {
+            add { source.Register(new BehaviorMonitoringBmNetworkDetectionArgsTraceData(value, 8, 1, "BehaviorMonitoring", Guid.Empty, 8, "BmNetworkDetection", BehaviorMonitoringBmNetworkDetectionArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmNetworkDetectionArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmNetworkDetectionArgsTraceData.GetProviderGuid(), 8, value); }
+        }
+        public event Action<BehaviorMonitoringBmOpenProcessArgsTraceData> BehaviorMonitoringBmOpenProcess
+        {
+            add { source.Register(new BehaviorMonitoringBmOpenProcessArgsTraceData(value, 9, 1, "BehaviorMonitoring", Guid.Empty, 9, "BmOpenProcess", BehaviorMonitoringBmOpenProcessArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmOpenProcessArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmOpenProcessArgsTraceData.GetProviderGuid(), 9, value); }
+        }
+        public event Action<BehaviorMonitoringBmProcessCreateArgsTraceData> BehaviorMonitoringBmProcessCreate
+        {
+            add { source.Register(new BehaviorMonitoringBmProcessCreateArgsTraceData(value, 10, 1, "BehaviorMonitoring", Guid.Empty, 10, "BmProcessCreate", BehaviorMonitoringBmProcessCreateArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmProcessCreateArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmProcessCreateArgsTraceData.GetProviderGuid(), 10, value); }
+        }
+        public event Action<BehaviorMonitoringBmProcessStartArgsTraceData> BehaviorMonitoringBmProcessStart
+        {
+            add { source.Register(new BehaviorMonitoringBmProcessStartArgsTraceData(value, 11, 1, "BehaviorMonitoring", Guid.Empty, 11, "BmProcessStart", BehaviorMonitoringBmProcessStartArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmProcessStartArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmProcessStartArgsTraceData.GetProviderGuid(), 11, value); }
+        }
+        public event Action<BehaviorMonitoringBmProcessTaintingArgsTraceData> BehaviorMonitoringBmProcessTainting
+        {
+            add { source.Register(new BehaviorMonitoringBmProcessTaintingArgsTraceData(value, 12, 1, "BehaviorMonitoring", Guid.Empty, 12, "BmProcessTainting", BehaviorMonitoringBmProcessTaintingArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmProcessTaintingArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmProcessTaintingArgsTraceData.GetProviderGuid(), 12, value); }
+        }
+        public event Action<BehaviorMonitoringBmRegistryKeyCreateArgsTraceData> BehaviorMonitoringBmRegistryKeyCreate
+        {
+            add { source.Register(new BehaviorMonitoringBmRegistryKeyCreateArgsTraceData(value, 13, 1, "BehaviorMonitoring", Guid.Empty, 13, "BmRegistryKeyCreate", BehaviorMonitoringBmRegistryKeyCreateArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmRegistryKeyCreateArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmRegistryKeyCreateArgsTraceData.GetProviderGuid(), 13, value); }
+        }
+        public event Action<BehaviorMonitoringBmRegistryValueSetArgsTraceData> BehaviorMonitoringBmRegistryValueSet
+        {
+            add { source.Register(new BehaviorMonitoringBmRegistryValueSetArgsTraceData(value, 14, 1, "BehaviorMonitoring", Guid.Empty, 14, "BmRegistryValueSet", BehaviorMonitoringBmRegistryValueSetArgsTraceData.GetProviderGuid(), BehaviorMonitoringBmRegistryValueSetArgsTraceData.GetProviderName())); }
+            remove { source.Unregister(BehaviorMonitoringBmRegistryValueSetArgsTraceData.GetProviderGuid(), 14, value); }
+        }
+
+        #region Private
+        private readonly TraceEventSource source;
+        #endregion
+    }
+
     #region Event Definitions
 
     /// <summary>
@@ -153,7 +240,7 @@ namespace Microsoft.Diagnostics.Tracing.Parsers.MicrosoftAntimalwareEngine
         {
             Prefix(sb);
             XmlAttrib(sb, "PID", PID);
-            XmlAttrib(sb, "Channel", Channel);
+            XmlAttrib(sb, "Channel", PayloadChannel);
             XmlAttrib(sb, "EventId", EventId);
             sb.Append("/>");
             return sb;
@@ -195,7 +282,7 @@ namespace Microsoft.Diagnostics.Tracing.Parsers.MicrosoftAntimalwareEngine
                 case 0:
                     return PID;
                 case 1:
-                    return Channel;
+                    return PayloadChannel;
                 case 2:
                     return EventId;
                 default:
