@@ -24,11 +24,7 @@ namespace Microsoft.Diagnostics.Tracing
 
         public abstract string[] PayloadNames { get; }
         public abstract object PayloadValue(int index);
-        public virtual StringBuilder ToXml(StringBuilder sb)
-        {
-            Prefix(sb);
-            return sb.Append("/>");
-        }
+        public abstract StringBuilder ToXml(StringBuilder sb);
 
         #region Protected
         /// <summary>
